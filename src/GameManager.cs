@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Singleton-style round controller: owns the spawned play fields, the highest floor reached and
