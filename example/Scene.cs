@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -12,10 +11,17 @@ public static class Scene {
 	// A new start of the program; the save is kept unless a fresh one is asked for.
 	public static void Start(bool freshSave) {
 		Engine.Reset();
-		// One process plays the part of many starts, so the scripts' statics begin anew.
-		foreach (Type t in typeof(Service).Assembly.GetTypes()) {
-			if (t.Namespace != "UnityEngine" && t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-		}
+		// One process may play the part of many starts (the tests), so the statics that the scripts
+		// keep between scenes begin as declared; the events were left by every OnDestroy.
+		WindowManager.m_WindowList.Clear();
+		WindowManager.msp_CurtWindow = GameEnum.EnumWindow.W_None;
+		Win_Menu.startup = Win_Menu.dj7_use = Win_Menu.dj8_use = Win_Menu.dj9_use = true;
+		Win_Finish.finishGame = false;
+		Win_Gift.w_payId = "P_1";
+		Vo_GData.gameMode = GameEnum.GameMode.LimitTime;
+		Vo_GData.gameDifficulty = GameEnum.EnumDifficulty.D_2;
+		Vo_GData.gameTime = 2;
+		Vo_GData.time_startGame = Vo_GData.time_finishGame = 0;
 		if (freshSave) PlayerPrefs.DeleteAll();
 		Screen.width = 800;
 		Screen.height = 480;
