@@ -138,7 +138,8 @@ public static class Scene {
 			GameObject ground = obj("Ground", floor.transform, "Ground", 0, -0.1f);
 			floor.AddComponent<Floor>().collider = box(ground, 1, 0.2f);
 		}
-		box(obj("Wall", templates, "Wall", 20, 0), 0.2f, 2);
+		// The runners turn at the walls by their place; the walls stop nothing.
+		box(obj("Wall", templates, "Wall", 20, 0), 0.2f, 2, true);
 
 		GameObject pop = obj("PopEffect", prefabs);
 		animator(pop, (0.3f, "OnEnd"));

@@ -48,6 +48,15 @@ public abstract class GameTest : IDisposable {
 		return Engine.Objects().Where(go => go.activeInHierarchy).Select(go => go.GetComponent<T>()).Where(c => c != null).ToArray();
 	}
 
+	// Keeps a two-field round going for the time given or until it ends: the runners can't run out
+	// of lives, and climb as fast as they land.
+	protected static void KeepClimbing(float seconds) {
+		Service.game_getDataGaming().blood = 99;
+		for (float t = 0; t < seconds && GameManager.Instance.gameState == GameManager.GameState.Playing; t += 0.2f) {
+			Do("tap 1", "tap 2", "run 0.2");
+		}
+	}
+
 	// Takes the free P_101 pack (five lives) and opens the mode panel.
 	protected static void TakeGiftAndOpenModes() { Do("click btn_GetGift", "click btn_Start", "run 0.1"); }
 

@@ -203,10 +203,9 @@ public class JobTests : GameTest {
 		TakeGiftAndOpenModes();
 		Do("click btn_LimitFloor", "run 1");
 		ClimbGuideFloors(2);
-		Service.game_getDataGaming().blood = 99;
 		Transform bg = BgManager.Instance.transform;
 		float firstTileY = bg.GetChild(1).position.y;
-		for (int i = 0; i < 25; i++) Do("tap 1", "tap 2", "run 0.4");
+		KeepClimbing(10);
 		float bottom = Camera.main.ScreenToWorldPoint(Vector3.zero).y, top = -bottom;
 		Transform[] tiles = bg.GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith("Background")).ToArray();
 		Assert.True(tiles[0].position.y < firstTileY);
