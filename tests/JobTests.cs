@@ -146,6 +146,7 @@ public class JobTests : GameTest {
 		Assert.Contains("Mode/btn_dj7_unUse", Host.Show());
 		Do("click btn_dj7_unUse");
 		Assert.StartsWith("windows: Win_Gift (P_4), Win_Menu", Host.Show());
+		Assert.Contains("lab_payInfo: 您想以6元的价格购买12个超人出场么", Host.Show());
 		Do("click btn_Close", "click btn_dj10");
 		Assert.Equal(4, Count("DJ_6"));
 		Assert.Equal(1, Count("DJ_7") + Count("DJ_8") + Count("DJ_9"));

@@ -95,8 +95,6 @@ namespace UnityEngine {
 	public class Texture2D : Object {
 		public readonly int width, height;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGB24, false) { }
-
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) {
 			this.width = width;
 			this.height = height;

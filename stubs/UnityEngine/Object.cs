@@ -26,7 +26,6 @@ namespace UnityEngine {
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object other) { return base.Equals(other); }
 		public override int GetHashCode() { return id; }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { Engine.destroy(obj); }
 
@@ -42,14 +41,12 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public bool CompareTag(string t) { return go.CompareTag(t); }
-		public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 
 		// Unity's old shortcut properties, still used by the scripts.
 		public Collider collider { get { return GetComponent<Collider>(); } }

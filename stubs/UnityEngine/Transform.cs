@@ -21,11 +21,9 @@ namespace UnityEngine {
 			set { m_LocalPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
 		}
 
-		public Quaternion rotation { get { return Quaternion.identity; } set { } }
+		Vector3 TransformPoint(Vector3 p) { return position + Vector3.Scale(lossyScale, p); }
 
-		public Vector3 TransformPoint(Vector3 p) { return position + Vector3.Scale(lossyScale, p); }
-
-		public Vector3 InverseTransformPoint(Vector3 p) {
+		Vector3 InverseTransformPoint(Vector3 p) {
 			Vector3 s = lossyScale, d = p - position;
 			return new Vector3(div(d.x, s.x), div(d.y, s.y), div(d.z, s.z));
 		}
@@ -35,16 +33,16 @@ namespace UnityEngine {
 		// Setting the parent keeps the world position, as Unity's parent property does.
 		public Transform parent {
 			get { return parentTransform; }
-			set { SetParent(value, true); }
+			set { setParent(value); }
 		}
 
-		public void SetParent(Transform newParent, bool worldPositionStays) {
+		void setParent(Transform newParent) {
 			Vector3 world = position;
 			bool wasActive = go.activeInHierarchy;
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = newParent;
 			if (newParent != null) newParent.children.Add(this);
-			if (worldPositionStays) position = world;
+			position = world;
 			Engine.hierarchyChanged(go, wasActive);
 		}
 
@@ -53,7 +51,5 @@ namespace UnityEngine {
 		public Transform GetChild(int index) { return children[index]; }
 
 		public void Translate(Vector3 translation) { position += translation; }
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 	}
 }
