@@ -74,6 +74,8 @@ public static class Scene {
 		ps.duration = duration;
 		ps.loop = loop;
 		ps.startLifetime = 0.3f;
+		go.AddComponent<Renderer>();
+		go.AddComponent<RenderSorting>().sortingLayerName = "Effect";
 		return go;
 	}
 
