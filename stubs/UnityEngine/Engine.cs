@@ -316,7 +316,7 @@ namespace UnityEngine {
 		}
 
 		static bool serialized(FieldInfo f) {
-			if (f.IsInitOnly || f.IsNotSerialized) return false;
+			if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) return false;
 			return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && serializable(f.FieldType);
 		}
 
