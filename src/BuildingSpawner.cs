@@ -99,7 +99,7 @@ public class BuildingSpawner : MonoBehaviour
 
 	public void CheckWallSpawn()
 	{
-		while (walls.Count > 0 && wallTop(walls[0]) < bottomY)
+		while (walls.Count > 0 && walls[0].transform.position.y + wallHeight(walls[0]) / 2.0f < bottomY)
 		{
 			Service.getInstance().wall_Release(walls[0]);
 			walls.RemoveAt(0);
@@ -116,16 +116,16 @@ public class BuildingSpawner : MonoBehaviour
 	private float spawnWall(int side)
 	{
 		GameObject wall = Service.getInstance().wall_Build();
-		float height = wall.GetComponent<BoxCollider2D>().size.y * wall.transform.localScale.y;
+		float height = wallHeight(wall);
 		wall.transform.parent = transform;
 		wall.transform.localPosition = new Vector3(side * (outsideWidth - wallWidth) / 2.0f, wallTopY + height / 2.0f, 0.0f);
 		walls.Add(wall);
 		return height;
 	}
 
-	private float wallTop(GameObject wall)
+	private float wallHeight(GameObject wall)
 	{
-		return wall.transform.position.y + wall.GetComponent<BoxCollider2D>().size.y * wall.transform.localScale.y / 2.0f;
+		return wall.GetComponent<BoxCollider2D>().size.y * wall.transform.localScale.y;
 	}
 
 	public void DestroyAllBuildings()
