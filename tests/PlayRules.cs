@@ -64,6 +64,13 @@ public class PlayRules : GameTest {
 		Assert.Equal((2.3f, 4.6f), (r.role_l, r.role_r));
 		Assert.Equal(1.5f * 1.8f, p.floor_up, 3);
 		Assert.Equal(1.5f, Service.floor_jumpOnFloor("Guide_F_Go").floor_up);
+
+		Do("click btn_GetGift");
+		Player runner = StartRound()[0];
+		Do("tap 1", "run 0.3");
+		string type = System.Text.RegularExpressions.Regex.Match(Host.Show(), "field 1: .* on Floor 6 (\\w+)").Groups[1].Value;
+		Assert.StartsWith("F_", type);
+		Assert.Equal(Service.floor_jumpOnFloor(type).floor_up, runner.game.moveSpeed);
 	}
 
 	[Fact]
