@@ -12,7 +12,7 @@ public static class Scene {
 	public static void Start(bool freshSave) {
 		Engine.Reset();
 		// One process may play the part of many starts (the tests), so the statics that the scripts
-		// keep between scenes begin as declared; the events were left by every OnDestroy.
+		// keep between scenes begin as declared (every OnDestroy has already left the events).
 		WindowManager.m_WindowList.Clear();
 		WindowManager.msp_CurtWindow = GameEnum.EnumWindow.W_None;
 		Win_Menu.startup = Win_Menu.dj7_use = Win_Menu.dj8_use = Win_Menu.dj9_use = true;
