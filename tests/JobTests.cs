@@ -150,10 +150,10 @@ public class JobTests : GameTest {
 		Do("click btn_Close", "click btn_dj10");
 		Assert.Equal(4, Count("DJ_6"));
 		Assert.Equal(1, Count("DJ_7") + Count("DJ_8") + Count("DJ_9"));
-		string won = new[] { "DJ_7", "DJ_8", "DJ_9" }.First(dj => Count(dj) == 1);
-		Assert.Contains("Mode/btn_" + won.ToLower().Replace("_", "") + "_use", Host.Show());
-		Do("click btn_" + won.ToLower().Replace("_", "") + "_use");
-		Assert.Contains("Mode/btn_" + won.ToLower().Replace("_", "") + "_unUse", Host.Show());
+		string button = "btn_" + new[] { "dj7", "dj8", "dj9" }.First(dj => Count("DJ_" + dj.Substring(2)) == 1);
+		Assert.Contains("Mode/" + button + "_use", Host.Show());
+		Do("click " + button + "_use");
+		Assert.Contains("Mode/" + button + "_unUse", Host.Show());
 	}
 
 	[Fact]
