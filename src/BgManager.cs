@@ -120,6 +120,7 @@ public class BgManager : MonoBehaviour {
 
 						bg.transform.parent = transform;
 						bg.position = position;
+						bgList.Add (bg);
 
 						// Stops once the right half of the last tile passes rightX, so the final
 						// tile may run past the screen edge.
@@ -324,7 +325,7 @@ public class BgManager : MonoBehaviour {
 		foreach (Transform item in smallBgList) {
 			float itemY = bottomY - 5f;
 			BoxCollider2D col = item.GetComponent<BoxCollider2D>();
-			if (collider != null) {
+			if (col != null) {
 				float itemHeight = col.size.y * item.localScale.y;
 				itemY = bottomY - itemHeight / 2f;
 			}

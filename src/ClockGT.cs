@@ -24,12 +24,15 @@ public class ClockGT : MonoBehaviour
 	void Update()
 	{
         // Removal waits for Update because removing from CDs while runPerSecond enumerates it
-        // would throw.
+        // would throw. A timer re-added under the same id since then is kept.
         if (!running)
         {
             foreach (CountDownGT cd in delList)
             {
-                CDs.Remove(cd.name);
+                if (CDs[cd.name] == cd)
+                {
+                    CDs.Remove(cd.name);
+                }
             }
             delList.Clear();
         }
@@ -63,7 +66,8 @@ public class ClockGT : MonoBehaviour
 		running = true;
 		if( this.CDs != null )
 		{
-			foreach( DictionaryEntry de in this.CDs )
+			// A copy, so a callback may add a timer while the tick runs.
+			foreach( DictionaryEntry de in new Hashtable( this.CDs ) )
 			{
 				if( de.Value != null)
 				{

@@ -33,14 +33,14 @@ public class DNumber : MonoBehaviour
 			if( this.aimNum > this.getCurrNum() )
 			{
                 float curr = this.getCurrNum() + this.getPerFrame();
-                // The step is rounded into the text. With a step of 0.6, 5 becomes 5.6, which
-                // shows "6".
-                this.getCurrUILabel().text = Mathf.RoundToInt(curr).ToString();
+                // The step is rounded into the text and stops at the target. With a step of 0.6,
+                // 5 becomes 5.6, which shows "6".
+                this.getCurrUILabel().text = Mathf.Min(Mathf.RoundToInt(curr), this.aimNum).ToString();
 			}
 			else if( this.aimNum < this.getCurrNum() )
 			{
                 float curr = this.getCurrNum() - this.getPerFrame();
-                this.getCurrUILabel().text = Mathf.RoundToInt(curr).ToString();
+                this.getCurrUILabel().text = Mathf.Max(Mathf.RoundToInt(curr), this.aimNum).ToString();
 			}
 			else
 			{

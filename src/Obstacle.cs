@@ -142,10 +142,10 @@ public class Obstacle : MonoBehaviour
 			// repeated triggers.
 			if (obstacleType == "DJ_5" && !isDrawing)
 			{
-				isDrawing = true;
 				Player player = other.transform.parent.parent.GetComponent<Player>();
 				if (player && player.GetState() != PlayerState.Rush)
 				{
+					isDrawing = true;
 					// Stops the falling movement so it does not fight the pull.
 					StopAllCoroutines();
 					StartCoroutine(DrawCoroutine(other.transform.parent));
@@ -184,13 +184,18 @@ public class Obstacle : MonoBehaviour
 		selfTrans.parent = null;
 		float speed = 20f;
 		
-		// Keeps following until the target is destroyed; never ends on its own otherwise.
+		// Keeps following until the target is destroyed, then goes back to the pool.
 		while (target != null)
 		{
 			Vector3 direction = target.position - selfTrans.position;
 			selfTrans.Translate(direction.normalized * Time.fixedDeltaTime * speed);
 
 			yield return new WaitForFixedUpdate();
+		}
+
+		if (obSpawner)
+		{
+			obSpawner.DestroyObstacle(selfTrans.gameObject);
 		}
 	}
 

@@ -456,7 +456,8 @@ public class Player : MonoBehaviour
 		collider.isTrigger = true;
 		animator.SetInteger ("state", (int)pState);
 		// Waits for the top of the death pop, holds there 0.2 s, then lets it fall and ends the
-		// game.
+		// game. The callers set the pop after OnDie, so the wait begins a frame later.
+		yield return null;
 		while (rigidbody2D.velocity.y > 0) {
 			yield return null;
 		}

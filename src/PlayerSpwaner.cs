@@ -20,6 +20,7 @@ public class PlayerSpwaner : MonoBehaviour
 		Player player = null;
 		if (curPlayer != null) {
 			Destroy (curPlayer);
+			curPlayer = null;
 		}
 		// The height comes from playerPrefab, not from the matched prefab.
 		float posY = firstFloorHeight + playerPrefab.GetComponent<BoxCollider2D>().size.y;
@@ -37,6 +38,7 @@ public class PlayerSpwaner : MonoBehaviour
 			}
 		}
 			
+		player = null;
 		if (curPlayer) {
 			player = curPlayer.GetComponent<Player>();
 			curPlayer.transform.parent = this.transform;

@@ -281,9 +281,9 @@ public class ServiceUtil_Archive
 
             if (itemId.Equals ("DJ_6")) 
             {
-                // Starts the refill timer only when this use drops the count from the cap to one
-                // below it; below that a timer is already running.
-                if (now + 1 == su_config.opportunity_max)
+                // Starts the refill timer only when this use drops the count from the cap or above
+                // to below it; below that a timer is already running.
+                if (now < su_config.opportunity_max && now + count >= su_config.opportunity_max)
                 {
                     setGetGiftTime (TimeGeter.getLongNow () + su_config.opportunity_autoUp_time * (long)Mathf.Pow (10, 7));
                 }

@@ -22,7 +22,7 @@ public class ShowTime
         float times = finishTime - startTime;
         string ss = times.ToString("0.000");
         float ff = float.Parse(ss);
-        int intT = (int)times;
+        int intT = (int)ff;
         int help = (int)((ff - intT) * 1000);
         if(ff<0.05)
         {

@@ -5,7 +5,7 @@ public class TimeLen
 	public const long tSecond = 1 * 10000000;
 	
 	/// <summary>
-	/// Before mark, t is -1, and getLen treats only 0 as unmarked, so it returns now + 1.
+	/// Before mark, t is -1, and getLen returns 0.
 	/// </summary>
 	private long t = -1;
 	
@@ -20,7 +20,7 @@ public class TimeLen
 
     public long getLen(long now)
     {
-        if (this.t != 0)
+        if (this.t != -1)
         {
             return now - this.t;       
         }

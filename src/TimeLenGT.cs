@@ -5,7 +5,7 @@ public class TimeLenGT
 	public const float tSecond = 1;
 	
 	/// <summary>
-	/// Before mark, t is -1, and getLen treats only 0 as unmarked, so it returns now + 1.
+	/// Before mark, t is -1, and getLen returns 0.
 	/// </summary>
 	private float t = -1;
 	
@@ -20,7 +20,7 @@ public class TimeLenGT
 	
 	public float getLen( float now )
 	{
-		if ( this.t != 0 )
+		if ( this.t != -1 )
 		{
 			return now - this.t;		
 		}

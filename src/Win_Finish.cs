@@ -80,8 +80,7 @@ public class Win_Finish : Win_Base
 	private void init()
 	{
 		clear ();
-		// Floor-mode time starts at 100000 so a leaderboard submit without a finished run sends
-		// that value instead of an old one.
+		// Floor-mode time starts at 100000 and is set only by a finished floor run.
 		jcTime_LF = 100000;
 		jcTime_LT = 0;
 		SoundSource.Instance.PlayClip("finish");
@@ -121,11 +120,10 @@ public class Win_Finish : Win_Base
 			else
 			{
 				lab_Finish.text = s.f_getConfig().ctx_finish_lf_v;
+				// A finished floor run keeps its real elapsed time, rounded to whole seconds when sent.
+				jcTime_LF  = Vo_GData.time_finishGame - Vo_GData.time_startGame;
 				if(isLogin!=null && isLogin.Equals("true"))
 				{
-					// Only a finished floor run that is logged in gets its real elapsed time here,
-					// rounded to whole seconds when sent.
-					jcTime_LF  = Vo_GData.time_finishGame - Vo_GData.time_startGame;
 					SDKInterface.instance.m4399_submitScore(ManagerGameEnum.getCurrMode(),ManagerGameEnum.getCurrDiff(),Mathf.RoundToInt(jcTime_LF),false);
 				}
 			}		

@@ -640,8 +640,7 @@ public class Win_Menu : Win_Base {
 	/// called on all four labels.
 	/// </summary>
 	public void addTweenScaleBigTo1(GameObject go) {
-		go.AddComponent<TweenScale>();
-		TweenScale ts = go.GetComponent<TweenScale>();
+		TweenScale ts = go.AddComponent<TweenScale>();
 		ts.to = new Vector3(1f, 1f, 1f);
 		ts.from = new Vector3(1.8f, 1.8f, 1.8f);
 		ts.duration = 0.6f;

@@ -52,6 +52,31 @@ public class HelperRules : GameTest {
 		Assert.Equal("6", label.text);
 		Do("run 0.2");
 		Assert.Equal("8", label.text);
+		// Steps of 3 don't divide the gap to 501; the count stops on it.
+		counter.updateNum(501);
+		Do("run 4");
+		Assert.Equal("501", label.text);
+		Do("run 0.02");
+		Assert.Equal("501", label.text);
+	}
+
+	[Fact]
+	public void AGameTimerMayStartItselfAgainFromItsEndAndStillBeRemoved() {
+		ClockGT clock = ClockGT.getInstance();
+		int rounds = 0;
+		CountDownGT.DE_RunOnDone again = null;
+		again = now => {
+			rounds++;
+			clock.addCountDownGT(new CountDownGT(now + 0.5f, "DJ_1") { deRunOnDone = again }, "DJ_1");
+		};
+		clock.addCountDownGT(new CountDownGT(clock.getGMTTime() + 0.5f, "DJ_1") { deRunOnDone = again }, "DJ_1");
+		Do("run 2.1");
+		Assert.Equal(4, rounds);
+		Assert.DoesNotContain("InvalidOperationException", Printed);
+		Assert.True(Service.game_isStrong());
+		clock.removeCountDownGT("DJ_1");
+		Do("run 0.1");
+		Assert.False(Service.game_isStrong());
 	}
 
 	[Fact]

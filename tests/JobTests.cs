@@ -172,6 +172,9 @@ public class JobTests : GameTest {
 		Assert.Equal("R_1", Service.p_getCurRId());
 		Do("click Role_R_2", "click btn_Start", "click btn_LimitFloor", "run 1");
 		Assert.Equal("R_2", Find<Player>().id);
+		PlayerSpwaner spwaner = Find<PlayerSpwaner>();
+		spwaner.playerPrefabs = spwaner.playerPrefabs.Where(p => p.GetComponent<Player>().id != "R_2").ToArray();
+		Assert.Null(spwaner.SpawnPlayer(0));
 		Scene.Start(false);
 		Assert.DoesNotContain("Role_R_2/new", Host.Show());
 	}
@@ -213,6 +216,17 @@ public class JobTests : GameTest {
 		Assert.True(tiles.Min(t => t.position.y - 6 * t.localScale.y) <= bottom);
 		Assert.True(tiles.Max(t => t.position.y + 6 * t.localScale.y) >= top);
 		Assert.Contains(bg.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("SideDecoration") || t.name.StartsWith("Cloud"));
+
+		// Tiles laid side by side scroll and are cleared by the next reset.
+		BgManager.Instance.isPiece = true;
+		int[] counts = new int[2];
+		for (int i = 0; i < 2; i++) {
+			BgManager.Instance.SetBackground();
+			Do("run 0.02");
+			BgManager.Instance.MoveBg(1);
+			counts[i] = bg.GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("Background"));
+		}
+		Assert.Equal(counts[0], counts[1]);
 	}
 
 	[Fact]

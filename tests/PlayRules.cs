@@ -214,5 +214,10 @@ public class PlayRules : GameTest {
 		Do("run 7");
 		Assert.Contains("Win_Finish/lab_Finish: 俺在 100层等你!", Host.Show());
 		Assert.Equal(100, Service.p_getMaxFloor(GameEnum.EnumDifficulty.D_2));
+		// Not signed in, the leaderboard button sends the run's own time.
+		Do("click btn_TestLB");
+		int seconds = Mathf.RoundToInt(Vo_GData.time_finishGame - Vo_GData.time_startGame);
+		Assert.InRange(seconds, 10, 80);
+		Assert.Contains(".submitScore(2, 2, " + seconds + ", True)", Printed);
 	}
 }
