@@ -25,7 +25,6 @@ public class Obstacle : MonoBehaviour
 	private bool isDrawing;
 
 	private ObstacleSpawner obSpawner;
-	private static Dictionary<string,int> cn;
 
 	void Start()
 	{

@@ -17,7 +17,6 @@ public class ObstacleSpawner : MonoBehaviour
 	
 	private Transform selfTrans;
 	
-	private static Dictionary<string,int> co;
 	private List<float> xPoints = new List<float>();
 	
 	void Start()

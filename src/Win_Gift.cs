@@ -6,8 +6,6 @@ using UnityEngine;
 
 public class Win_Gift : Win_Base
 {
-    private static Dictionary<string, int> ct;
-
     public UIButton btn_Close;
     public UIButton btn_GetGift;
     public static string w_payId = "P_1";
