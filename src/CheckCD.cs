@@ -49,7 +49,7 @@ public class CD_Gift : CountDown
     {
         Service.getInstance().p_receiveItem("DJ_6", 1);
         Service.getInstance().p_setNextOpp(TimeGeter.getLongNow()
-            + Service.getInstance().f_getConfig_C().opportunity_autoUp_time * (long)Mathf.Pow(10, 7));
+            + Service.getInstance().f_getConfig_C().opportunity_autoUp_time * TimeGeter.tSecond);
         
         //send msg
         Service.getInstance().pay_refreshMenu_Num("DJ_6");

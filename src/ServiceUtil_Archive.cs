@@ -89,9 +89,9 @@ public class ServiceUtil_Archive
                     DateTime now = TimeGeter.getNow ();
                     // The saved time marks the next grant, so counting from one interval earlier
                     // includes that grant. Example with interval 600 s and 1500 s past the saved
-                    // time: pass is 2100 s, giving 3 grants. Dividing ticks by 10^7 turns them
-                    // into seconds.
-                    long pass = (now - prefs_time.AddSeconds (-1 * su_config.opportunity_autoUp_time)).Ticks / (long)Mathf.Pow (10, 7);
+                    // time: pass is 2100 s, giving 3 grants. Dividing ticks by TimeGeter.tSecond
+                    // turns them into seconds.
+                    long pass = (now - prefs_time.AddSeconds (-1 * su_config.opportunity_autoUp_time)).Ticks / TimeGeter.tSecond;
                     int givenNum = (int)(pass / su_config.opportunity_autoUp_time);
 
                     int owned = getItem("DJ_6");
@@ -106,9 +106,9 @@ public class ServiceUtil_Archive
                         // Remainder of the elapsed time after the grants already counted, used to
                         // keep the next grant on the original schedule instead of restarting a
                         // full interval from now.
-                        long dis = (now - prefs_time).Ticks - (givenNum-1)* su_config.opportunity_autoUp_time * (long)Mathf.Pow (10, 7);
+                        long dis = (now - prefs_time).Ticks - (givenNum-1)* su_config.opportunity_autoUp_time * TimeGeter.tSecond;
 
-                        setGetGiftTime (now.Ticks + su_config.opportunity_autoUp_time * (long)Mathf.Pow (10, 7) - dis);
+                        setGetGiftTime (now.Ticks + su_config.opportunity_autoUp_time * TimeGeter.tSecond - dis);
                     }
                 }  
             } 
@@ -285,7 +285,7 @@ public class ServiceUtil_Archive
                 // to below it; below that a timer is already running.
                 if (now < su_config.opportunity_max && now + count >= su_config.opportunity_max)
                 {
-                    setGetGiftTime (TimeGeter.getLongNow () + su_config.opportunity_autoUp_time * (long)Mathf.Pow (10, 7));
+                    setGetGiftTime (TimeGeter.getLongNow () + su_config.opportunity_autoUp_time * TimeGeter.tSecond);
                 }
             }
             return true;

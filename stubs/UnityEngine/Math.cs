@@ -75,7 +75,6 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
