@@ -231,7 +231,7 @@ public class BgManager : MonoBehaviour {
 		int randomStart = 1;
 		// Random.Range with int arguments excludes the max, so this always yields 1 and the
 		// one-side branch is always taken.
-		float randomEnd = (float)Random.Range (randomStart, 1);
+		float randomEnd = Random.Range (randomStart, 1);
 		if (randomEnd == 2f) {
 			//两边都随机生成
 			int side = 1;
@@ -351,7 +351,7 @@ public class BgManager : MonoBehaviour {
 				int randomStart = 0;
 				// Int overload with max 2 yields 0 or 1, an even choice between side and random-x
 				// pieces.
-				int randomEnd = Random.Range (randomStart, 1 + 1); 
+				int randomEnd = Random.Range (randomStart, 2); 
 				switch (randomEnd) {
 				case 0:
 					SpawnSideBg();

@@ -45,7 +45,7 @@ public class ClockGT : MonoBehaviour
 	public static ClockGT getInstance()
 	{
 		GameObject gameobject = GameObject.FindGameObjectWithTag( "_0ClockGT" );
-		return gameobject.GetComponent<ClockGT>() as ClockGT;
+		return gameobject.GetComponent<ClockGT>();
 	}
     
 	private void Init()

@@ -66,8 +66,7 @@ public class ObstacleSpawner : MonoBehaviour
 		// Slots are rebuilt each floor because GetRandomXOffset removes the ones it uses.
 		SetPoints();
 
-		List<GameObject> obstacles = new List<GameObject> ();
-		obstacles = Service.getInstance ().dj_Build (floorLevel);
+		List<GameObject> obstacles = Service.getInstance ().dj_Build (floorLevel);
 
 		foreach (GameObject obj in obstacles)
 		{

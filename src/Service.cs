@@ -227,20 +227,16 @@ public class Service : MonoBehaviour {
         GameObject go_f = null;
 
         if (floor == 1) {
-            go_f     = ObjectPool.getInstance().getGOInPool("Guide_F_Jump");
-            return go_f;
+            return ObjectPool.getInstance().getGOInPool("Guide_F_Jump");
         }
         if (floor == 2) {
-            go_f     = ObjectPool.getInstance().getGOInPool("Guide_F_Flame");
-            return go_f;
+            return ObjectPool.getInstance().getGOInPool("Guide_F_Flame");
         }
         if (floor == 3) {
-            go_f     = ObjectPool.getInstance().getGOInPool("Guide_F_Gem");
-            return go_f;
+            return ObjectPool.getInstance().getGOInPool("Guide_F_Gem");
         }
         if (floor == 4) {
-            go_f     = ObjectPool.getInstance().getGOInPool("Guide_F_Blood");
-            return go_f;
+            return ObjectPool.getInstance().getGOInPool("Guide_F_Blood");
         }
         if (floor == 5) {
             go_f     = ObjectPool.getInstance().getGOInPool("Guide_F_Go");
@@ -249,8 +245,7 @@ public class Service : MonoBehaviour {
         }
 
         if (floor < config.floorPrepare) {
-            go_f = ObjectPool.getInstance().getGOInPool("F_Ordinary");
-            return go_f;
+            return ObjectPool.getInstance().getGOInPool("F_Ordinary");
         }
         
         float r = UnityEngine.Random.value;
@@ -556,9 +551,7 @@ public class Service : MonoBehaviour {
     /*********************************************/
     /*start wall*/
     public GameObject wall_Build() {
-        GameObject go = null;
-        go = ObjectPool.getInstance().getGOInPool("Wall");
-        return go;
+        return ObjectPool.getInstance().getGOInPool("Wall");
     }
     public void wall_Release(GameObject go) {
         ObjectPool.getInstance().releaseGOInPool(go);

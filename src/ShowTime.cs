@@ -29,6 +29,6 @@ public class ShowTime
             ff = 0;
             help = 0;
         }
-        return string.Format("{0}\'{1,3:000}\'\'", intT.ToString(), Convert.ToInt32(help));
+        return string.Format("{0}\'{1,3:000}\'\'", intT.ToString(), help);
     }
 }
