@@ -55,7 +55,7 @@ public class ClockGT : MonoBehaviour
         this.InvokeRepeating( "updateTime", 0, 0.1f );
 	}
 	
-	public long getUTFLongNow()
+	public long getUTCLongNow()
 	{
         return TimeGeter.getUTCLongNow();
 	}

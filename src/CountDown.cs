@@ -182,15 +182,15 @@ public class CountDown
 	/// Pads 0 to 9 to two digits, so 7 gives "07". Values of 10 or more and negatives stay as they
 	/// are, so -3 gives "-3".
 	/// </summary>
-	public string oneToTow( int str )
+	public string oneToTow( int num )
 	{
-		if( str < 10 && str >= 0 )
+		if( num < 10 && num >= 0 )
 		{
-			return string.Format( timeTemplate_2, "0",  str.ToString() );
+			return string.Format( timeTemplate_2, "0",  num.ToString() );
 		}
 		else
 		{
-			return str.ToString();
+			return num.ToString();
 		}
 	}
 }

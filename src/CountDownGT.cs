@@ -155,15 +155,15 @@ public class CountDownGT
 		}	
 	}
 	
-	public string oneToTow( int str )
+	public string oneToTow( int num )
 	{
-		if( str < 10 && str >= 0 )
+		if( num < 10 && num >= 0 )
 		{
-			return string.Format( timeTemplate_2, "0",  str.ToString() );
+			return string.Format( timeTemplate_2, "0",  num.ToString() );
 		}
 		else
 		{
-			return str.ToString();
+			return num.ToString();
 		}
 	}
 }

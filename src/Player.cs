@@ -365,10 +365,10 @@ public class Player : MonoBehaviour
 				ManagerGame.updateBlood(gameData.blood);
 			}
 
-			// DJ_1 is a gem pickup scoring gameData.c_genNum.
+			// DJ_1 is a gem pickup scoring gameData.c_gemNum.
 			if(other.transform.parent.tag.Equals("DJ_1") ){
 				SoundSource.Instance.PlayClip("gem");
-				ManagerGame.updateGem(gameData.c_genNum);
+				ManagerGame.updateGem(gameData.c_gemNum);
 			}
 		}
 	}

@@ -403,8 +403,8 @@ public class Service : MonoBehaviour {
     }
 
     void game_C_gem() {
-        gameData.c_genNum += 1;
-        if ((gameData.c_genNum > 0) && (gameData.c_genNum % config.strong_condition_gemNum == 0)) {
+        gameData.c_gemNum += 1;
+        if ((gameData.c_gemNum > 0) && (gameData.c_gemNum % config.strong_condition_gemNum == 0)) {
             gameData.c_strong_gem = true;
             gameData.roleState = GameEnum.RoleState.strong;
             //播放音效

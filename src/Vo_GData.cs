@@ -37,7 +37,7 @@ public class Vo_GData
 	/// <summary>
 	/// 当前氪珠的个数
 	/// </summary>
-	public int c_genNum;
+	public int c_gemNum;
 	/// <summary>
 	/// 氪珠当前是否触发
 	/// </summary>

@@ -71,7 +71,7 @@ public class Win_Game : Win_Base
 	private void init()
 	{
 		clear ();
-		Vo_GData gameDate = Service.getInstance ().game_getDataGaming ();
+		Vo_GData gameData = Service.getInstance ().game_getDataGaming ();
 		// The d-slots show capacity per difficulty: two, three or four; any other difficulty shows
 		// none.
 		if (Vo_GData.gameDifficulty == GameEnum.EnumDifficulty.D_2) 
@@ -90,7 +90,7 @@ public class Win_Game : Win_Base
 			go_Blood_d3.SetActive(true);
 			go_Blood_d4.SetActive(true);
 		} 
-		setBlood (gameDate.blood);
+		setBlood (gameData.blood);
 
 		if (Vo_GData.gameMode == GameEnum.GameMode.LimitTime)
 		{
