@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Pickup or hazard placed on a floor; moves in a pattern, can be pulled by a magnet and flies to a
